@@ -122,3 +122,29 @@ public class GetSessionAtt : App42CallBack{
 	}	
 	
 }
+
+public class AppControl : MonoBehaviour {
+
+	public static bool sessionLogout, AuthLoginVerified, successLoggedin, FLogger;
+	public static string fbpass, fbid, fbatoken, sessionid, RegDeb, LoginDeb;
+
+	/*
+	 *  Saves the player data and, for a signed-in user, replaces the cloud document with it.
+	 */
+	public static void UpdateInfo()
+	{
+		InGameData.SaveData ();
+		if (successLoggedin) {
+			StorageService storageService = App42API.BuildStorageService ();
+			storageService.UpdateDocumentByKeyValue ("PlayerData", "AccountInfo", "username", InGameData.username, PlayerPrefs.GetString ("PlayerData"), new UpdateFromStorage ());
+		}
+	}
+
+	/*
+	 *  One level per 10 exp, starting at level 1.
+	 */
+	public static void CalculateLevel()
+	{
+		InGameData.level = InGameData.exp / 10 + 1;
+	}
+}

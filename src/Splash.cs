@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Splash : MonoBehaviour {
+
+	// Set when an online match has ended.
+	public static bool gameover;
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine's WWW: a real HTTP GET on a background task, usable with
+// `yield return`. The setting WWW_BASE_URL (environment variable) sends every request to another
+// base address (scheme, host and port replaced, path kept), so runs and tests ask this machine.
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        volatile bool done;
+        byte[] bytes = new byte[0];
+        public string url;
+        public string error;
+
+        public WWW(string url)
+        {
+            this.url = Redirect(url);
+            Task.Run(async () =>
+            {
+                try { bytes = await client.GetByteArrayAsync(this.url); }
+                catch (Exception e) { error = e.Message; }
+                done = true;
+            });
+        }
+
+        static string Redirect(string url)
+        {
+            string baseUrl = Environment.GetEnvironmentVariable("WWW_BASE_URL");
+            if (string.IsNullOrEmpty(baseUrl)) return url;
+            return new Uri(new Uri(baseUrl), new Uri(url).PathAndQuery).ToString();
+        }
+
+        public bool isDone { get { return done; } }
+        public int bytesDownloaded { get { return done ? bytes.Length : 0; } }
+        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+    }
+}
