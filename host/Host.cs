@@ -22,6 +22,9 @@ namespace GameHost
         public static void Start()
         {
             Engine.RegisterScene("MainMenu", MainMenuScene.Build);
+            Engine.RegisterScene("AI", () => AIScene.Build(0));
+            Engine.RegisterScene("AI1", () => AIScene.Build(1));
+            Engine.RegisterScene("AI2", () => AIScene.Build(2));
             Engine.LoadScene("MainMenu");
         }
 
@@ -97,7 +100,7 @@ namespace GameHost
                 .Select(t => t.gameObject).Where(g => g.name == first[0]).Skip(index).FirstOrDefault();
             if (root == null || parts.Length == 1) return root;
             Transform child = root.transform.Find(parts[1]);
-            return child == null ? null : child.gameObject;
+            return child == null || !child.gameObject.activeInHierarchy ? null : child.gameObject;
         }
 
         static GameObject Need(string path)

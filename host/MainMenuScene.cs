@@ -37,6 +37,9 @@ namespace GameHost
             Ui.Dropdown("MapTime", setup, mm.SetMapTime);
             mm.CRItems = new[] { myTeam.gameObject, teamB.gameObject };
 
+            // The shop panel holds the Inventory, which starts when the panel is first opened.
+            Shop.Add(mm.Panels[3], am, false, false);
+
             Ui.Button("Forgot", canvas, mm.ForgotPassword);
             Ui.Button("SendForgot", mm.LoginPan[0], mm.SendForgot);
             Ui.Button("Plus", mm.Panels[1], mm.SelectedPlus);

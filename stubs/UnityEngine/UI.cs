@@ -38,7 +38,7 @@ namespace UnityEngine.Events
 
         internal override UnityEventBase CopyPersistent(Dictionary<Object, Object> map)
         {
-            UnityEvent e = new UnityEvent();
+            UnityEvent e = (UnityEvent)Activator.CreateInstance(GetType());
             foreach (KeyValuePair<Object, Action<Object>> p in persistent)
             {
                 Object t;
@@ -60,7 +60,7 @@ namespace UnityEngine.Events
             foreach (UnityAction<T0> c in calls.ToArray()) UnityEvent.Guard(() => c(arg));
         }
 
-        internal override UnityEventBase CopyPersistent(Dictionary<Object, Object> map) { return new UnityEvent<T0>(); }
+        internal override UnityEventBase CopyPersistent(Dictionary<Object, Object> map) { return (UnityEventBase)Activator.CreateInstance(GetType()); }
     }
 }
 
