@@ -133,7 +133,7 @@ namespace GameHost
             if (t == typeof(int)) return int.TryParse(s, out i) ? i : (object)DBNull.Value;
             if (t == typeof(float)) return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : (object)DBNull.Value;
             if (t == typeof(string)) return s;
-            GameObject g = Find(s);
+            GameObject g = Find(s) ?? Engine.SceneObjects().FirstOrDefault(o => o.name == s);
             if (g == null) return DBNull.Value;
             if (t == typeof(GameObject)) return g;
             return (object)g.GetComponent(t) ?? DBNull.Value;

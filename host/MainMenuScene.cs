@@ -40,6 +40,19 @@ namespace GameHost
             // The shop panel holds the Inventory, which starts when the panel is first opened.
             Shop.Add(mm.Panels[3], am, false, false);
 
+            // The coin store: six packs on panel 4.
+            IAPManager iap = Ui.Add<IAPManager>("IAP");
+            iap.mm = mm;
+            iap.am = am;
+            iap.main = Ui.Text("Coins", canvas);
+            iap.store = Ui.Text("StoreCoins", mm.Panels[4]);
+            iap.priceText = Ui.Many(6, i => Ui.Text("PackPrice" + (i + 1), mm.Panels[4]));
+            for (int i = 1; i <= 6; i++)
+            {
+                string pack = "coinpack" + i;
+                Ui.Button("Pack" + i, mm.Panels[4], () => iap.OnPurchaseClicked(pack));
+            }
+
             Ui.Button("Forgot", canvas, mm.ForgotPassword);
             Ui.Button("SendForgot", mm.LoginPan[0], mm.SendForgot);
             Ui.Button("Plus", mm.Panels[1], mm.SelectedPlus);

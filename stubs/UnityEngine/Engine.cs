@@ -34,6 +34,9 @@ namespace UnityEngine
         internal static void Register(GameObject g) { objects.Add(g); }
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
 
+        /// <summary>The scene's objects, active or not (prefab assets left out).</summary>
+        public static IEnumerable<GameObject> SceneObjects() { return Live().Where(g => !g.transform.root.gameObject.isAsset); }
+
         /// <summary>Forgets every object and resets every static field of the game and its stand-ins to
         /// its first value (as a new process would start), keeping only the settings above.</summary>
         public static void Reset()

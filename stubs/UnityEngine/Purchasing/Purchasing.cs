@@ -96,6 +96,7 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(string productId)
             {
+                Console.WriteLine("Purchase of " + productId + " answered unpaid");
                 ProductDefinition known = products.Find(p => string.Equals(p.id, productId, StringComparison.Ordinal));
                 if (known != null)
                     listener.OnPurchaseFailed(new Product(known), PurchaseFailureReason.PaymentDeclined);
