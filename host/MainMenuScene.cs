@@ -17,8 +17,6 @@ namespace GameHost
             mm.am = am;
             mm.Panels = Ui.Many(12, i => Ui.Obj("Panel" + i, canvas, i == 0));
             mm.LoginPan = new[] { Ui.Obj("ForgotPanel", canvas, false) };
-            mm.RegBut = Ui.Obj("RegBut", canvas);
-            mm.LoginBut = Ui.Obj("LoginBut", canvas);
             mm.SettingToggle = am.SettingToggle;
             mm.Toggles = am.Toggles;
             mm.TierText = Ui.Text("TierText", canvas, "Character Tier: 1");
@@ -52,6 +50,15 @@ namespace GameHost
                 string pack = "coinpack" + i;
                 Ui.Button("Pack" + i, mm.Panels[4], () => iap.OnPurchaseClicked(pack));
             }
+
+            // The login panel and the accounts' AppControl.
+            AppControl app = Ui.Add<AppControl>("AppControl");
+            mm.UserName = Ui.Add<InputField>("UserName", mm.Panels[5]);
+            mm.Password = Ui.Add<InputField>("Password", mm.Panels[5]);
+            mm.Email = Ui.Add<InputField>("Email", mm.Panels[5]);
+            mm.LoginBut = Ui.Button("Login", mm.Panels[5], mm.Login).gameObject;
+            mm.RegBut = Ui.Button("Register", mm.Panels[5], mm.RegisterNew).gameObject;
+            Ui.Button("Facebook", mm.Panels[5], app.FBLogin);
 
             Ui.Button("Forgot", canvas, mm.ForgotPassword);
             Ui.Button("SendForgot", mm.LoginPan[0], mm.SendForgot);

@@ -10,6 +10,8 @@ using UnityEngine.UI;
 using System;
 using System.Net.Sockets;
 using Facebook.Unity;
+using com.shephertz.app42.paas.sdk.csharp.social;
+using System.Collections.Generic;
 
 public class FBLinkCallBack : App42CallBack {
 	
@@ -127,6 +129,53 @@ public class AppControl : MonoBehaviour {
 
 	public static bool sessionLogout, AuthLoginVerified, successLoggedin, FLogger;
 	public static string fbpass, fbid, fbatoken, sessionid, RegDeb, LoginDeb;
+
+	void Update () {
+		// Once GetSessionAtt has verified a login, the session is marked as logged in.
+		if (AuthLoginVerified && !successLoggedin) {
+			AuthLoginVerified = false;
+			App42API.BuildSessionService ().SetAttribute (sessionid, "loggedin", "true", new SetSessionAtt ());
+		}
+		// AuthCallBack found the Facebook user: its new token is linked.
+		if (FLogger) {
+			FLogger = false;
+			new SocialService ("YOUR_APP42_API_KEY", "YOUR_APP42_SECRET_KEY").LinkUserFacebookAccount (fbid, fbatoken, "YOUR_FACEBOOK_APP_ID", "YOUR_FACEBOOK_APP_SECRET", new FBLinkStartCallBack ());
+		}
+	}
+
+	/*
+	 *  Facebook sign-in. A signed-in player has Facebook linked to the account (UserCallBack);
+	 *  otherwise the App42 user of that Facebook id is signed in, or created (AuthCallBack).
+	 */
+	public void FBLogin()
+	{
+		FB.Init (() => FB.LogInWithReadPermissions (new List<string> { "public_profile", "email" }, FBLoginResult));
+	}
+
+	void FBLoginResult(ILoginResult result)
+	{
+		if (result.Cancelled) {
+			Debug.Log ("Facebook login cancelled");
+			return;
+		}
+		fbid = result.AccessToken.UserId;
+		fbatoken = result.AccessToken.TokenString;
+		// The password App42 keeps for this Facebook user.
+		fbpass = "fb" + fbid;
+		FB.API ("/me?fields=name,email", HttpMethod.GET, FBProfile);
+	}
+
+	void FBProfile(IGraphResult result)
+	{
+		InGameData.name = (string)result.ResultDictionary ["name"];
+		InGameData.emailid = (string)result.ResultDictionary ["email"];
+		UserService userService = App42API.BuildUserService ();
+		if (successLoggedin) {
+			userService.Authenticate (InGameData.username, InGameData.password, new UserCallBack ());
+		} else {
+			userService.Authenticate (fbid, fbpass, new AuthCallBack ());
+		}
+	}
 
 	/*
 	 *  Saves the player data and, for a signed-in user, replaces the cloud document with it.

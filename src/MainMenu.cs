@@ -2,12 +2,17 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.user;
 
 public class MainMenu : MonoBehaviour {
 
 	public GameObject[] Panels, LoginPan,CRItems;
 
 	public GameObject RegBut,LoginBut;
+
+	// What the player types on the login panel.
+	public InputField UserName, Password, Email;
 
 	public Image[] SettingToggle;
 	public Text TierText, Log, LevelText;
@@ -151,6 +156,7 @@ public class MainMenu : MonoBehaviour {
 
 	public void Login()
 	{
+		App42API.BuildUserService ().Authenticate (UserName.text, Password.text, new UserLogInCallBack ());
 	}
 
 	public void ForgotPassword()
@@ -159,6 +165,8 @@ public class MainMenu : MonoBehaviour {
 	}
 	public void RegisterNew()
 	{
+		InGameData.password = Password.text;
+		App42API.BuildUserService ().CreateUser (UserName.text, Password.text, Email.text, new UserRegCallBack ());
 	}
 
 	public void SendForgot()

@@ -14,12 +14,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
             {
                 App42Store.RequireText(userName, "userName");
                 App42Store.RequireText(accessToken, "accessToken");
-                UserRecord user;
-                if (!d.Users.TryGetValue(userName, out user))
-                {
-                    throw new App42Exception(2002, 404, "User by the name '" + userName + "' does not exist.");
-                }
-                user.FacebookAccessToken = accessToken;
+                // The social service keeps its own links, by the name it is given.
+                d.FacebookLinks[userName] = accessToken;
                 App42Store.Save();
                 return new Social(userName, accessToken);
             });
