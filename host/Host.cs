@@ -16,7 +16,7 @@ namespace GameHost
     public static class Host
     {
         static readonly Dictionary<GameObject, Action> dragEvents = new Dictionary<GameObject, Action>();
-        static readonly HashSet<GameObject> dragging = new HashSet<GameObject>();
+        static readonly Dictionary<GameObject, Vector2> dragging = new Dictionary<GameObject, Vector2>();
 
         /// <summary>Registers the scenes and loads the main menu.</summary>
         public static void Start()
@@ -25,19 +25,26 @@ namespace GameHost
             Engine.RegisterScene("AI", () => AIScene.Build(0));
             Engine.RegisterScene("AI1", () => AIScene.Build(1));
             Engine.RegisterScene("AI2", () => AIScene.Build(2));
+            Engine.RegisterScene("1", LobbyScene.Build);
+            Engine.RegisterScene("NetError", LobbyScene.BuildNetError);
             Engine.LoadScene("MainMenu");
         }
 
         /// <summary>Scene wiring: what a joystick knob's drag events call.</summary>
         public static void OnDrag(GameObject knob, Action call) { dragEvents[knob] = call; }
 
+        /// <summary>Runs frames; a held knob's drag events fire each frame after the scripts have started, as UI events do.</summary>
         public static void Frames(int n)
         {
             for (int i = 0; i < n; i++)
             {
-                foreach (GameObject knob in dragging.ToList())
-                    if (knob != null && knob.activeInHierarchy) dragEvents[knob]();
                 Engine.Frame();
+                foreach (KeyValuePair<GameObject, Vector2> drag in dragging.ToList())
+                {
+                    if (drag.Key == null || !drag.Key.activeInHierarchy) continue;
+                    drag.Key.GetComponent<RectTransform>().anchoredPosition = drag.Key.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().AncStartPos + drag.Value;
+                    dragEvents[drag.Key]();
+                }
             }
         }
 
@@ -158,10 +165,9 @@ namespace GameHost
         static void Drag(string name, float dx, float dy)
         {
             GameObject knob = Need(name);
-            UnityStandardAssets.CrossPlatformInput.Joystick stick = knob.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>();
-            knob.GetComponent<RectTransform>().anchoredPosition = stick.AncStartPos + new Vector2(dx, dy);
-            if (dx == 0 && dy == 0) dragging.Remove(knob);
-            else if (dragEvents.ContainsKey(knob)) dragging.Add(knob);
+            dragging.Remove(knob);
+            if (dx == 0 && dy == 0) knob.GetComponent<RectTransform>().anchoredPosition = knob.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().AncStartPos;
+            else if (dragEvents.ContainsKey(knob)) dragging[knob] = new Vector2(dx, dy);
         }
 
         /// <summary>The screen: every active Text and every CanvasGroup's alpha.</summary>

@@ -13,8 +13,8 @@ public class Inventory : MonoBehaviour {
     /// <summary>
     /// curT and curW hold the category and index last passed to PickWeapon for a gun. They are
     /// static, so they outlive this component, and Start feeds them back into PickWeapon. Both
-    /// start at 0, a category no branch handles, so nothing is equipped until a gun has been
-    /// picked.
+    /// start at 0, a category no branch handles, so while curT is still 0 Start takes the gun
+    /// saved as equipped (status 2) instead.
     /// </summary>
     public static int curT;
     public static int curW;
@@ -121,6 +121,17 @@ public class Inventory : MonoBehaviour {
         // The pool has to exist before the PickWeapon calls below, because each of them ends in
         // SetTiers, which fills PanList.
         SetPanels();
+
+        // Nothing picked since the start: restore the gun saved as equipped (status 2).
+        List<int>[] saved = { InGameData.PStatus, InGameData.SStatus, InGameData.MStatus, InGameData.LStatus };
+        for (int t = 0; curT == 0 && t < saved.Length; t++)
+        {
+            if (saved[t].Contains(2))
+            {
+                curT = t + 1;
+                curW = saved[t].IndexOf(2);
+            }
+        }
 
         if (inGame)
         {

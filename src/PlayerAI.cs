@@ -256,6 +256,8 @@ public class PlayerAI : MonoBehaviour
      
         AI();//if they are a bot there ai is ran in here
 
+        KeyBoardMovement();//desktop keyboard and mouse control for the player
+
         if (AIGameManager.gameMode == 1)//if it's capture the flag then a flag is held above the players head
         {
             if (flagger == true)//this so the client knows who's holding a flag
