@@ -289,6 +289,7 @@ public partial class CustomHUD : MonoBehaviour {
 	public void OnMatchCreate(bool success, string extendedInfo, MatchInfo matchInfo){
 
 		Debug.Log ("Created:" + matchInfo.networkId);
+		manager.OnMatchCreate (success, extendedInfo, matchInfo);
 
 	}
 
@@ -296,6 +297,7 @@ public partial class CustomHUD : MonoBehaviour {
 
 
 		Debug.Log ("Joined:" + matchInfo.networkId);
+		manager.OnMatchJoined (success, extendedInfo, matchInfo);
 	}
 
 	void ShowListToPanel(bool success, string extendedInfo, List<MatchInfoSnapshot> matches) {
