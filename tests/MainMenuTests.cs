@@ -141,14 +141,5 @@ public class MainMenuTests
         finally { Environment.SetEnvironmentVariable("WWW_BASE_URL", null); }
     }
 
-    static string Check()
-    {
-        string output = TestGame.Run("call MainMenu.CheckInternet");
-        for (int i = 0; i < 300 && !output.Contains("Connected"); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            output += TestGame.Run("frames 1");
-        }
-        return output;
-    }
+    static string Check() { return TestGame.Run("call MainMenu.CheckInternet", "frames 1"); }
 }

@@ -233,7 +233,7 @@ namespace UnityEngine
             object w = co.waitFor;
             if (w is WaitForSeconds) return Time.time + 1e-4f >= co.resumeAt;
             if (w is Coroutine) return ((Coroutine)w).done;
-            if (w is WWW) return ((WWW)w).isDone;
+            if (w is WWW) return ((WWW)w).Finish();
             return true;
         }
 

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's WWW: a real HTTP GET on a background task, usable with
-// `yield return`. The setting WWW_BASE_URL (environment variable) sends every request to another
-// base address (scheme, host and port replaced, path kept), so runs and tests ask this machine.
+// `yield return`: the waiting coroutine resumes the next frame, once the answer has come, so the
+// fixed-step frames never outrun the network. The setting WWW_BASE_URL (environment variable)
+// sends every request to another base address (scheme, host and port replaced, path kept), so
+// runs and tests ask this machine.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -11,6 +13,7 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         volatile bool done;
+        readonly Task request;
         byte[] bytes = new byte[0];
         public string url;
         public string error;
@@ -18,7 +21,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = Redirect(url);
-            Task.Run(async () =>
+            request = Task.Run(async () =>
             {
                 try { bytes = await client.GetByteArrayAsync(this.url); }
                 catch (Exception e) { error = e.Message; }
@@ -34,6 +37,11 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return done; } }
+        internal bool Finish()
+        {
+            request.Wait();
+            return true;
+        }
         public int bytesDownloaded { get { return done ? bytes.Length : 0; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
     }
