@@ -234,7 +234,4 @@ namespace UnityEngine
 
         public void Invoke(string method, float delay) { Engine.Schedule(this, method, delay); }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }

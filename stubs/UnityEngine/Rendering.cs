@@ -52,7 +52,6 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         readonly System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
     }
 
     /// <summary>Looks straight down on the map: screen pixels map onto x/z around the camera.</summary>

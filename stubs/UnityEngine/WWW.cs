@@ -15,8 +15,7 @@ namespace UnityEngine
         volatile bool done;
         readonly Task request;
         byte[] bytes = new byte[0];
-        public string url;
-        public string error;
+        readonly string url;
 
         public WWW(string url)
         {
@@ -24,7 +23,7 @@ namespace UnityEngine
             request = Task.Run(async () =>
             {
                 try { bytes = await client.GetByteArrayAsync(this.url); }
-                catch (Exception e) { error = e.Message; }
+                catch (Exception) { }
                 done = true;
             });
         }
@@ -43,6 +42,5 @@ namespace UnityEngine
             return true;
         }
         public int bytesDownloaded { get { return done ? bytes.Length : 0; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
     }
 }
