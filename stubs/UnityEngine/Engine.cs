@@ -266,7 +266,7 @@ namespace UnityEngine
                 if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
                 return;
             }
-            foreach (MonoBehaviour s in Scripts()) s.coroutines.Remove(co);
+            co.owner.coroutines.Remove(co);
         }
 
         // ---- Instantiate ----

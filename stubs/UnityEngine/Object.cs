@@ -197,6 +197,7 @@ namespace UnityEngine
         internal int startFrame;
         internal bool done;
         internal IEnumerator routine;
+        internal MonoBehaviour owner;
     }
 
     public class MonoBehaviour : Behaviour
@@ -206,7 +207,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine co = new Coroutine { routine = routine, startFrame = Engine.frameCount };
+            Coroutine co = new Coroutine { routine = routine, owner = this, startFrame = Engine.frameCount };
             co.stack.Push(routine);
             coroutines.Add(co);
             Engine.Step(co);

@@ -12,7 +12,6 @@ namespace UnityEngine
     public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-        volatile bool done;
         readonly Task request;
         byte[] bytes = new byte[0];
         readonly string url;
@@ -24,7 +23,6 @@ namespace UnityEngine
             {
                 try { bytes = await client.GetByteArrayAsync(this.url); }
                 catch (Exception) { }
-                done = true;
             });
         }
 
@@ -35,12 +33,12 @@ namespace UnityEngine
             return new Uri(new Uri(baseUrl), new Uri(url).PathAndQuery).ToString();
         }
 
-        public bool isDone { get { return done; } }
+        public bool isDone { get { return request.IsCompleted; } }
         internal bool Finish()
         {
             request.Wait();
             return true;
         }
-        public int bytesDownloaded { get { return done ? bytes.Length : 0; } }
+        public int bytesDownloaded { get { return isDone ? bytes.Length : 0; } }
     }
 }
