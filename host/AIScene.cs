@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 
 namespace GameHost
 {
@@ -150,17 +149,15 @@ namespace GameHost
             // The player's sticks: the move knob walks, the aim knob turns and shoots.
             PlayerAI me = all[0];
             me.joyCanvas = Ui.Obj("JoyCanvas", canvas);
-            me.JoystickUI = Ui.Rect("MoveKnob", me.joyCanvas);
-            me.JoystickUI.anchoredPosition = new Vector2(-500, -250);
-            me.joystick = me.JoystickUI.gameObject.AddComponent<Joystick>();
-            me.JoystickUIB = Ui.Rect("AimKnob", me.joyCanvas);
-            me.JoystickUIB.anchoredPosition = new Vector2(500, -250);
-            me.joystickB = me.JoystickUIB.gameObject.AddComponent<Joystick>();
-            Host.OnDrag(me.JoystickUI.gameObject, me.JoysticKMove);
-            Host.OnDrag(me.JoystickUIB.gameObject, () =>
+            me.joystick = Ui.Knob("MoveKnob", me.joyCanvas, -500);
+            me.JoystickUI = (RectTransform)me.joystick.transform;
+            me.joystickB = Ui.Knob("AimKnob", me.joyCanvas, 500);
+            me.JoystickUIB = (RectTransform)me.joystickB.transform;
+            Host.OnDrag(me.JoystickUI.gameObject, me, p => ((PlayerAI)p).JoysticKMove());
+            Host.OnDrag(me.JoystickUIB.gameObject, me, p =>
             {
-                me.JoysticKRot();
-                me.Shoot();
+                ((PlayerAI)p).JoysticKRot();
+                ((PlayerAI)p).Shoot();
             });
         }
     }

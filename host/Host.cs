@@ -15,7 +15,6 @@ namespace GameHost
     /// (call, set, click, drag, press/release, frames/wait, show, remote, quit).</summary>
     public static class Host
     {
-        static readonly Dictionary<GameObject, Action> dragEvents = new Dictionary<GameObject, Action>();
         static readonly Dictionary<GameObject, Vector2> dragging = new Dictionary<GameObject, Vector2>();
 
         /// <summary>Registers the scenes and loads the main menu.</summary>
@@ -30,8 +29,8 @@ namespace GameHost
             Engine.LoadScene("MainMenu");
         }
 
-        /// <summary>Scene wiring: what a joystick knob's drag events call.</summary>
-        public static void OnDrag(GameObject knob, Action call) { dragEvents[knob] = call; }
+        /// <summary>Scene wiring: what a joystick knob's drag events call, on a target that a copy of the knob's object retargets.</summary>
+        public static void OnDrag(GameObject knob, Object target, Action<Object> call) { knob.AddComponent<DragTrigger>().onDrag.AddPersistentListener(target, call); }
 
         /// <summary>Runs frames; a held knob's drag events fire each frame after the scripts have started, as UI events do.</summary>
         public static void Frames(int n)
@@ -43,7 +42,7 @@ namespace GameHost
                 {
                     if (drag.Key == null || !drag.Key.activeInHierarchy) continue;
                     drag.Key.GetComponent<RectTransform>().anchoredPosition = drag.Key.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().AncStartPos + drag.Value;
-                    dragEvents[drag.Key]();
+                    drag.Key.GetComponent<DragTrigger>().onDrag.Invoke();
                 }
             }
         }
@@ -167,7 +166,7 @@ namespace GameHost
             GameObject knob = Need(name);
             dragging.Remove(knob);
             if (dx == 0 && dy == 0) knob.GetComponent<RectTransform>().anchoredPosition = knob.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().AncStartPos;
-            else if (dragEvents.ContainsKey(knob)) dragging[knob] = new Vector2(dx, dy);
+            else if (knob.GetComponent<DragTrigger>() != null) dragging[knob] = new Vector2(dx, dy);
         }
 
         /// <summary>The screen: every active Text and every CanvasGroup's alpha.</summary>
@@ -204,12 +203,17 @@ namespace GameHost
             }
         }
 
-        /// <summary>Forgets the scenes' objects and every static value (a restart) and the host's wiring.</summary>
+        /// <summary>Forgets the scenes' objects and every static value (a restart) and the held knobs.</summary>
         public static void Reset()
         {
             Engine.Reset();
-            dragEvents.Clear();
             dragging.Clear();
         }
+    }
+
+    /// <summary>A knob's drag events as the scene file holds them (Unity's EventTrigger): persistent calls.</summary>
+    public class DragTrigger : Component
+    {
+        public UnityEngine.Events.UnityEvent onDrag = new UnityEngine.Events.UnityEvent();
     }
 }

@@ -78,8 +78,19 @@ namespace GameHost
             pc.BulletObj = bullet;
             pc.GameManagPref = gmPrefab;
             pc.joyCanvas = Ui.Obj("JoyCanvas", player);
-            // The shoot control calls this player's Shoot, as the prefab's persistent call does.
+            // The shoot control and the sticks call this player (a copy's call its own), as the prefab's persistent calls do.
             Ui.Add<Button>("Shoot", pc.joyCanvas).onClick.AddPersistentListener(pc, p => ((PlayerController)p).Shoot());
+            pc.speed = 3;
+            pc.joystick = Ui.Knob("MoveKnob", pc.joyCanvas, -500);
+            pc.JoystickUI = (RectTransform)pc.joystick.transform;
+            pc.joystickB = Ui.Knob("AimKnob", pc.joyCanvas, 500);
+            pc.JoystickUIB = (RectTransform)pc.joystickB.transform;
+            Host.OnDrag(pc.JoystickUI.gameObject, pc, p => ((PlayerController)p).JoysticKMove());
+            Host.OnDrag(pc.JoystickUIB.gameObject, pc, p =>
+            {
+                ((PlayerController)p).JoysticKRot();
+                ((PlayerController)p).Shoot();
+            });
             manager.playerPrefab = player;
 
             GameObject spawns = Ui.Obj("SpawnParent");

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 
 namespace GameHost
 {
@@ -23,6 +24,14 @@ namespace GameHost
         public static RectTransform Rect(string name, GameObject parent = null, bool active = true)
         {
             return Add<RectTransform>(name, parent, active);
+        }
+
+        /// <summary>A joystick knob, its start position x units from the canvas's middle, low down.</summary>
+        public static Joystick Knob(string name, GameObject canvas, float x)
+        {
+            RectTransform r = Rect(name, canvas);
+            r.anchoredPosition = new Vector2(x, -250);
+            return r.gameObject.AddComponent<Joystick>();
         }
 
         public static Text Text(string name, GameObject parent = null, string text = "")

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Networking;
+using UnityStandardAssets.CrossPlatformInput;
 
 /*
  *  The online player: the networked twin of PlayerAI's player (same names, same rules) on the
@@ -28,6 +29,7 @@ public class PlayerController : NetworkBehaviour {
 	public float maxdeathtime;
 	public float coolDown;
 	public float maxCoolDown;
+	public float speed;
 	[SyncVar]
 	public bool flagger;
 	public bool dead;
@@ -40,6 +42,10 @@ public class PlayerController : NetworkBehaviour {
 	public GameObject BulletObj;
 	public Transform Shooter;
 	public GameObject joyCanvas;
+	public Joystick joystick;//moves
+	public Joystick joystickB;//aims and shoots
+	public RectTransform JoystickUI;
+	public RectTransform JoystickUIB;
 	public AudioManager am;
 	public GameManager gm;
 	public List<GameObject> BulletList = new List<GameObject>();
@@ -204,6 +210,25 @@ public class PlayerController : NetworkBehaviour {
 	[Command]
 	public void CmdKillUpdate (GameObject player, int kill) {
 		RpcKillUpdate (player, kill);
+	}
+
+	// Fired by the move knob's drag events: the player walks the knob's way on the map.
+	public void JoysticKMove () {
+		if (!isLocalPlayer || !gm.gameStart || dead) {
+			return;
+		}
+		am.PlayFootStep ();
+		Vector3 way = JoystickUI.anchoredPosition - joystick.AncStartPos;
+		transform.position += way.normalized * speed * Time.deltaTime;
+	}
+
+	// Fired by the aim knob's drag events: the player, and with it the Shooter, faces the knob's way.
+	public void JoysticKRot () {
+		if (!isLocalPlayer || !gm.gameStart || dead) {
+			return;
+		}
+		Vector2 aim = JoystickUIB.anchoredPosition - joystickB.AncStartPos;
+		transform.eulerAngles = new Vector3 (0, 0, Mathf.Atan2 (aim.y, aim.x) * Mathf.Rad2Deg - 90);
 	}
 
 	// Fired by the scene's shoot control; the bullets hit through BulletScript.OnTriggerEnter2D.

@@ -36,11 +36,17 @@ public class OnlineMatchTests
         Assert.Equal(new[] { other.gameObject }, gm.TeamBPC);
         Assert.Equal("TeamB", other.tag);
 
-        TestGame.Run("wait 4.2");
+        TestGame.Run("drag MoveKnob 50 0", "wait 1", "drag MoveKnob 0 0");
+        Assert.Equal(Vector3.zero, me.transform.position);
+        TestGame.Run("wait 3.2");
         Assert.True(gm.gameStart);
         Assert.Equal("GO!", TextOf("StartMessText"));
         me.damage = 100;
-        TestGame.Run("click Player(Clone)/JoyCanvas/Shoot", "wait 1");
+        // Off the spawn line, a shot straight up misses; aimed at the other player, it kills.
+        TestGame.Run("drag MoveKnob 50 0", "wait 1", "drag MoveKnob 0 0", "drag AimKnob 0 50", "wait 1", "drag AimKnob 0 0");
+        Assert.Equal(new Vector3(3, 0, 0), me.transform.position);
+        Assert.False(other.dead);
+        TestGame.Run("drag AimKnob -30 60", "wait 1", "drag AimKnob 0 0");
         Assert.True(other.dead);
         Assert.Equal(1, me.kills);
         Assert.Equal(1, gm.teamAKills);
