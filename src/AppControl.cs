@@ -136,10 +136,13 @@ public class AppControl : MonoBehaviour {
 			AuthLoginVerified = false;
 			App42API.BuildSessionService ().SetAttribute (sessionid, "loggedin", "true", new SetSessionAtt ());
 		}
-		// AuthCallBack found the Facebook user: its new token is linked.
+		// AuthCallBack found the Facebook user: its new token is linked, and the player is signed in
+		// as a password login is (GetFromStorage loads the save, then checks the session).
 		if (FLogger) {
 			FLogger = false;
 			new SocialService ("YOUR_APP42_API_KEY", "YOUR_APP42_SECRET_KEY").LinkUserFacebookAccount (fbid, fbatoken, "YOUR_FACEBOOK_APP_ID", "YOUR_FACEBOOK_APP_SECRET", new FBLinkStartCallBack ());
+			InGameData.username = fbid;
+			App42API.BuildStorageService ().FindDocumentByKeyValue ("PlayerData", "AccountInfo", "username", fbid, new GetFromStorage ());
 		}
 	}
 

@@ -83,12 +83,19 @@ public class AccountTests
         Assert.Equal(10, InGameData.coins);
         Assert.Contains("\\\"username\\\":\\\"1001\\\"", Cloud());
 
-        TestGame.Restart();
+        InGameData.coins = 555;
+        AppControl.UpdateInfo();
+        NewDevice("prefs2.json");
         FB.Account = new[] { "1001", "Bob Stone", "bob@x.org" };
-        string again = TestGame.Run("call AppControl.FBLogin", "frames 1");
+        string again = TestGame.Run("call AppControl.FBLogin", "frames 2");
         Assert.Contains("User is already present", again);
         Assert.Contains("Facebook new app token is linked", again);
         Assert.Contains("\"1001\": \"" + AppControl.fbatoken + "\"", Cloud());
+        Assert.Equal(555, InGameData.coins);
+        Assert.True(AppControl.successLoggedin);
+        InGameData.coins = 600;
+        AppControl.UpdateInfo();
+        Assert.Contains("\\\"coins\\\":600", Cloud());
 
         TestGame.Restart();
         Account("Register", "carol", "pw3");
