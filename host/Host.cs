@@ -17,7 +17,7 @@ namespace GameHost
     {
         static readonly Dictionary<GameObject, Vector2> dragging = new Dictionary<GameObject, Vector2>();
 
-        /// <summary>Registers the scenes and loads the main menu.</summary>
+        /// <summary>Registers the scenes, loads the main menu and runs its first frame (no tap comes before it, as in Unity).</summary>
         public static void Start()
         {
             Engine.RegisterScene("MainMenu", MainMenuScene.Build);
@@ -27,6 +27,7 @@ namespace GameHost
             Engine.RegisterScene("1", LobbyScene.Build);
             Engine.RegisterScene("NetError", LobbyScene.BuildNetError);
             Engine.LoadScene("MainMenu");
+            Frames(1);
         }
 
         /// <summary>Scene wiring: what a joystick knob's drag events call, on a target that a copy of the knob's object retargets.</summary>

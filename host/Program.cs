@@ -4,7 +4,7 @@ namespace GameHost
 {
     public static class Program
     {
-        /// <summary>Loads the main menu, then runs one command per line of standard input.</summary>
+        /// <summary>Loads the main menu and runs its first frame, then runs one command per line of standard input.</summary>
         public static void Main()
         {
             Host.Start();

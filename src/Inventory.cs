@@ -28,7 +28,7 @@ public class Inventory : MonoBehaviour {
 
     /// <summary>
     /// inGame and AIInven select where PickWeapon puts the equipped sprites: CustomHUD or
-    /// AIGameManager, both on this same GameObject. inGame also stops UnlockTier from touching the
+    /// AIGameManager, both on this same GameObject. Both also stop UnlockTier from touching the
     /// main menu.
     /// </summary>
     public bool inGame;
@@ -2411,10 +2411,10 @@ public class Inventory : MonoBehaviour {
             InGameData.maxCTierNo = Tier;
             Debug.Log("ctier" + InGameData.CTierNo + " " + Tier);
             InGameData.CTierNo = Tier;
-            // Main-menu labels are only refreshed outside a match. This needs a scene object named
-            // "MainMenu" with a MainMenu component whose TierLockText holds at least CTierNo
-            // entries.
-            if (!inGame)
+            // Main-menu labels are only refreshed outside a match, online (inGame) or against bots
+            // (AIInven). This needs a scene object named "MainMenu" with a MainMenu component whose
+            // TierLockText holds at least CTierNo entries.
+            if (!inGame && !AIInven)
             {
                 // Labels every unlocked tier, counting from 1. For example, CTierNo 3 writes
                 // "Unlocked Tier 1" through "Unlocked Tier 3" into entries 0 to 2.

@@ -123,6 +123,15 @@ public class BotMatchTests
         Assert.Equal("Armor0", gm.ArmI.sprite.name);
         Assert.Equal(new[] { 10, 10 }, new[] { me.armor, me.maxArmor });
         Assert.Equal("10", TextOf("ARText"));
+
+        // A higher tier's item raises the character tier, is saved and is offered for Pick.
+        InGameData.coins = 5000;
+        TestGame.Run("click AttackTier", "set TierSelection 2", "click ItemPan(Clone)#0/Buy");
+        Assert.NotNull(Host.Find("ItemPan(Clone)#0/Pick"));
+        Assert.Equal(2, InGameData.CTierNo);
+        int left = InGameData.coins;
+        TestGame.Restart();
+        Assert.Equal(new[] { 2, 1, left }, new[] { InGameData.maxCTierNo, InGameData.PStatus[3], InGameData.coins });
     }
 
     [Fact]

@@ -26,7 +26,6 @@ static class TestGame
         Host.Reset();
         com.shephertz.app42.paas.sdk.csharp.App42Store.Path = Path.Combine(Dir, "app42.json");
         Host.Start();
-        Host.Frames(1);
     }
 
     /// <summary>Runs host command lines and answers what they printed.</summary>

@@ -67,11 +67,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
             this.httpErrorCode = httpErrorCode;
         }
 
-        public int GetAppErrorCode()
-        {
-            return appErrorCode;
-        }
-
         public override string ToString()
         {
             string cause = InnerException == null ? "" : " (cause: " + InnerException.Message + ")";

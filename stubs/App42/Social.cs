@@ -17,30 +17,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
                 // The social service keeps its own links, by the name it is given.
                 d.FacebookLinks[userName] = accessToken;
                 App42Store.Save();
-                return new Social(userName, accessToken);
+                // The callers read nothing from the answer.
+                return null;
             });
-        }
-    }
-
-    public class Social
-    {
-        private readonly string userName;
-        private readonly string facebookAccessToken;
-
-        internal Social(string userName, string facebookAccessToken)
-        {
-            this.userName = userName;
-            this.facebookAccessToken = facebookAccessToken;
-        }
-
-        public string GetUserName()
-        {
-            return userName;
-        }
-
-        public string GetFacebookAccessToken()
-        {
-            return facebookAccessToken;
         }
     }
 }

@@ -77,8 +77,6 @@ namespace UnityEngine.Purchasing
         // Answers at once: the listener is initialised before this returns.
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            if (listener == null) throw new ArgumentNullException(nameof(listener));
-            if (builder == null) throw new ArgumentNullException(nameof(builder));
             listener.OnInitialized(new UnpaidController(listener, builder.Products), new Extensions());
         }
 
@@ -97,12 +95,7 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 Console.WriteLine("Purchase of " + productId + " answered unpaid");
-                ProductDefinition known = products.Find(p => string.Equals(p.id, productId, StringComparison.Ordinal));
-                if (known != null)
-                    listener.OnPurchaseFailed(new Product(known), PurchaseFailureReason.PaymentDeclined);
-                else
-                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)),
-                        PurchaseFailureReason.ProductUnavailable);
+                listener.OnPurchaseFailed(new Product(products.Find(p => p.id == productId)), PurchaseFailureReason.PaymentDeclined);
             }
         }
 
