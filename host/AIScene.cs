@@ -149,16 +149,14 @@ namespace GameHost
             // The player's sticks: the move knob walks, the aim knob turns and shoots.
             PlayerAI me = all[0];
             me.joyCanvas = Ui.Obj("JoyCanvas", canvas);
-            me.joystick = Ui.Knob("MoveKnob", me.joyCanvas, -500);
+            me.joystick = Ui.Knob("MoveKnob", me.joyCanvas, -500, me, p => ((PlayerAI)p).JoysticKMove());
             me.JoystickUI = (RectTransform)me.joystick.transform;
-            me.joystickB = Ui.Knob("AimKnob", me.joyCanvas, 500);
-            me.JoystickUIB = (RectTransform)me.joystickB.transform;
-            Host.OnDrag(me.JoystickUI.gameObject, me, p => ((PlayerAI)p).JoysticKMove());
-            Host.OnDrag(me.JoystickUIB.gameObject, me, p =>
+            me.joystickB = Ui.Knob("AimKnob", me.joyCanvas, 500, me, p =>
             {
                 ((PlayerAI)p).JoysticKRot();
                 ((PlayerAI)p).Shoot();
             });
+            me.JoystickUIB = (RectTransform)me.joystickB.transform;
         }
     }
 }

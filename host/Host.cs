@@ -30,9 +30,6 @@ namespace GameHost
             Frames(1);
         }
 
-        /// <summary>Scene wiring: what a joystick knob's drag events call, on a target that a copy of the knob's object retargets.</summary>
-        public static void OnDrag(GameObject knob, Object target, Action<Object> call) { knob.AddComponent<DragTrigger>().onDrag.AddPersistentListener(target, call); }
-
         /// <summary>Runs frames; a held knob's drag events fire each frame after the scripts have started, as UI events do.</summary>
         public static void Frames(int n)
         {

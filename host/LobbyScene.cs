@@ -81,16 +81,14 @@ namespace GameHost
             // The shoot control and the sticks call this player (a copy's call its own), as the prefab's persistent calls do.
             Ui.Add<Button>("Shoot", pc.joyCanvas).onClick.AddPersistentListener(pc, p => ((PlayerController)p).Shoot());
             pc.speed = 3;
-            pc.joystick = Ui.Knob("MoveKnob", pc.joyCanvas, -500);
+            pc.joystick = Ui.Knob("MoveKnob", pc.joyCanvas, -500, pc, p => ((PlayerController)p).JoysticKMove());
             pc.JoystickUI = (RectTransform)pc.joystick.transform;
-            pc.joystickB = Ui.Knob("AimKnob", pc.joyCanvas, 500);
-            pc.JoystickUIB = (RectTransform)pc.joystickB.transform;
-            Host.OnDrag(pc.JoystickUI.gameObject, pc, p => ((PlayerController)p).JoysticKMove());
-            Host.OnDrag(pc.JoystickUIB.gameObject, pc, p =>
+            pc.joystickB = Ui.Knob("AimKnob", pc.joyCanvas, 500, pc, p =>
             {
                 ((PlayerController)p).JoysticKRot();
                 ((PlayerController)p).Shoot();
             });
+            pc.JoystickUIB = (RectTransform)pc.joystickB.transform;
             manager.playerPrefab = player;
 
             GameObject spawns = Ui.Obj("SpawnParent");

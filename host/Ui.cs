@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
+using Object = UnityEngine.Object;
 
 namespace GameHost
 {
@@ -26,11 +27,13 @@ namespace GameHost
             return Add<RectTransform>(name, parent, active);
         }
 
-        /// <summary>A joystick knob, its start position x units from the canvas's middle, low down.</summary>
-        public static Joystick Knob(string name, GameObject canvas, float x)
+        /// <summary>A joystick knob, its start position x units from the canvas's middle, low down, and what its
+        /// drag events call on a target (a copy of the knob's object calls the copied target).</summary>
+        public static Joystick Knob(string name, GameObject canvas, float x, Object target, Action<Object> onDrag)
         {
             RectTransform r = Rect(name, canvas);
             r.anchoredPosition = new Vector2(x, -250);
+            r.gameObject.AddComponent<DragTrigger>().onDrag.AddPersistentListener(target, onDrag);
             return r.gameObject.AddComponent<Joystick>();
         }
 
