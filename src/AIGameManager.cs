@@ -674,16 +674,16 @@ public class AIGameManager : MonoBehaviour {
 
 			} else if(gameMode ==  2){ // ffa
 
-				// You win if your kill count is at least as high as any single other player's, so
-				// a tie with another player counts as a win.
+				// You win if your kill count is at least as high as every other player's, so
+				// a tie for the best score counts as a win.
 				PlayerAI[] players = (PlayerAI[])FindObjectsOfType (typeof(PlayerAI));
 
-				EndText [0].text = "You Lose!";
+				EndText [0].text = "You Win!";
 
 				foreach(PlayerAI p in players){
 
-					if(myPlayer.kills >= p.kills && myPlayer != p)
-						EndText [0].text = "You Win!";
+					if(myPlayer.kills < p.kills && myPlayer != p)
+						EndText [0].text = "You Lose!";
 
 				}
 

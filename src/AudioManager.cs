@@ -115,12 +115,12 @@ public class AudioManager : MonoBehaviour {
 	public void ToggleSetting(int a)
 	{
 		if (a == 0) {
-			if(SettingToggle[0].sprite==Toggles[0]){bgmoff=true; if(main){SettingToggle[0].sprite=Toggles[1];}}
-			else{bgmoff=false;if(main){SettingToggle[0].sprite=Toggles[0];}}
+			if(SettingToggle[0].sprite==Toggles[0]){bgmoff=true; SettingToggle[0].sprite=Toggles[1];}
+			else{bgmoff=false;SettingToggle[0].sprite=Toggles[0];}
 		}
 		else if (a == 1) {
-			if(SettingToggle[1].sprite==Toggles[0]){sfxoff=true;if(main){SettingToggle[1].sprite=Toggles[1];}}
-			else{sfxoff=false;if(main){SettingToggle[1].sprite=Toggles[0];}}
+			if(SettingToggle[1].sprite==Toggles[0]){sfxoff=true;SettingToggle[1].sprite=Toggles[1];}
+			else{sfxoff=false;SettingToggle[1].sprite=Toggles[0];}
 		}
 		else if (a == 2) {
 			if(SettingToggle[2].sprite==Toggles[0]){SettingToggle[2].sprite=Toggles[1];}

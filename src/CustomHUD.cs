@@ -304,7 +304,7 @@ public partial class CustomHUD : MonoBehaviour {
 		
 		roomName.Clear ();
 		foreach (GameObject a in ColPanels) {
-			a.SetActive(false);
+			Destroy(a);
 		}
 		ColPanels.Clear ();
 		publicRoomList.Clear ();
@@ -312,7 +312,7 @@ public partial class CustomHUD : MonoBehaviour {
 		int y = -30;
 		int z = 0;
 		foreach (MatchInfoSnapshot match in matches) {
-			if(match.currentSize<4)
+			if(match.currentSize<8)
 			{publicRoomList.Add (match);
 				if(!match.name.Contains("$$$")){
 				Debug.Log("Match Elo:"+match.averageEloScore);

@@ -554,15 +554,15 @@ public class GameManager : NetworkBehaviour {
 		 	{
 		 	 
 		 		PlayerController[] pc = (PlayerController[])GameObject.FindObjectsOfType(typeof(PlayerController));
-		 		EndText[0].text = "You Lose!";
+		 		EndText[0].text = "You Win!";
 		 		foreach (PlayerController players in pc)
 		 		{
 
-		 			if (myPlayer.kills >= players.kills)
+		 			if (myPlayer.kills < players.kills)
 		 			{
 			 			if (myPlayer != players)
 			 			{
-			 				EndText[0].text = "You Win!";
+			 				EndText[0].text = "You Lose!";
 			 			}
 		 			}
 		 		}

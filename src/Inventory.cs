@@ -780,13 +780,13 @@ public class Inventory : MonoBehaviour {
         // items land at -50, -150 and -250 with a content height of 350.
         float start = 50;
         float AA = -50;
+        ScrollPan.sizeDelta = new Vector2(0, start);
         for(int i = 0; i < CurList.Count; i++)
         {
             CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
             AA -= 100;
             start += 100;
-            // This is set inside the loop, so an empty list keeps the content height from the
-            // previous build.
+            // Also set before the loop, so an empty list gets the height of no panels.
             ScrollPan.sizeDelta = new Vector2(0, start);
             // Each panel is activated last, after its position has been set.
             CurList[i].SetActive(true);
@@ -1319,6 +1319,7 @@ public class Inventory : MonoBehaviour {
         // Same layout: panel k at y = -50 - 100k, content height 50 + 100n.
         float start = 50;
         float AA = -50;
+        ScrollPan.sizeDelta = new Vector2(0, start);
         for (int i = 0; i < CurList.Count; i++)
         {
             CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
@@ -1850,6 +1851,7 @@ public class Inventory : MonoBehaviour {
         // Same stacking and content height as the other rebuilds.
         float start = 50;
         float AA = -50;
+        ScrollPan.sizeDelta = new Vector2(0, start);
         for (int i = 0; i < CurList.Count; i++)
         {
             CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
@@ -1871,7 +1873,7 @@ public class Inventory : MonoBehaviour {
 
         TitleImg.sprite = TitleSpr[0];
         ArmorText.SetActive(false);
-        if (Type == 5)
+        if (type == 5)
         {
             TitleImg.sprite = TitleSpr[1];
             ArmorText.SetActive(true);
@@ -2382,9 +2384,10 @@ public class Inventory : MonoBehaviour {
             }
         }
 
-        // Same stacking and content height; with an empty list the previous height stays.
+        // Same stacking and content height as the other rebuilds.
         float start = 50;
         float AA = -50;
+        ScrollPan.sizeDelta = new Vector2(0, start);
         for (int i = 0; i < CurList.Count; i++)
         {
             CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
@@ -2437,9 +2440,9 @@ public class Inventory : MonoBehaviour {
         Debug.Log("type" + Type  +" Id" + id +" c" + InGameData.coins);
         if (Type == 1)
         {
-            // The purchase needs strictly more coins than the price. With 100 coins, a 100-coin
+            // The purchase needs at least as many coins as the price. With 99 coins, a 100-coin
             // item shows casherror instead of being bought.
-            if (InGameData.coins > GunCol.Pistols[id].Price)
+            if (InGameData.coins >= GunCol.Pistols[id].Price)
             {
                 // Status 1 means owned but not equipped; equipping needs a separate Pick.
                 InGameData.PStatus[id] = 1;
@@ -2456,7 +2459,7 @@ public class Inventory : MonoBehaviour {
             }
         }else if(Type == 2)
         {
-            if (InGameData.coins > GunCol.ShotGuns[id].Price)
+            if (InGameData.coins >= GunCol.ShotGuns[id].Price)
             {
                 InGameData.SStatus[id] = 1;
                 InGameData.coins -= GunCol.ShotGuns[id].Price;
@@ -2471,7 +2474,7 @@ public class Inventory : MonoBehaviour {
         }
         else if (Type == 3)
         {
-            if (InGameData.coins > GunCol.MachineGuns[id].Price)
+            if (InGameData.coins >= GunCol.MachineGuns[id].Price)
             {
                 InGameData.MStatus[id] = 1;
                 InGameData.coins -= GunCol.MachineGuns[id].Price;
@@ -2486,7 +2489,7 @@ public class Inventory : MonoBehaviour {
         }
         else if (Type == 4)
         {
-            if (InGameData.coins > GunCol.LaserGuns[id].Price)
+            if (InGameData.coins >= GunCol.LaserGuns[id].Price)
             {
                 InGameData.LStatus[id] = 1;
                 InGameData.coins -= GunCol.LaserGuns[id].Price;
@@ -2501,7 +2504,7 @@ public class Inventory : MonoBehaviour {
         }
         else if(Type == 5)
         {
-            if (InGameData.coins > ArmCol.Armors[id].Price)
+            if (InGameData.coins >= ArmCol.Armors[id].Price)
             {
                 InGameData.AStatus[id] = 1;
                 InGameData.coins -= ArmCol.Armors[id].Price;

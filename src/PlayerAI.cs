@@ -948,7 +948,7 @@ public class PlayerAI : MonoBehaviour
         Debug.Log("Shoot");
      
         // hp is read before TakeDamage runs, so the kill is credited here while the damage is
-        // applied below.
+        // applied below. Armor takes the whole hit, so a victim with armor left is no kill.
         int tempHp =  go.GetComponent<PlayerAI>().hp;//I did do better but this is the reson i have so many public value
         // A victim on a different team from the local player is made to chase the local player,
         // not this shooter.
@@ -957,15 +957,15 @@ public class PlayerAI : MonoBehaviour
             go.GetComponent<PlayerAI>().TargetPlayer = gm.myPlayer.gameObject;
         }
         tempHp -= damage;
-        if (tempHp <= 0)
+        if (tempHp <= 0 && go.GetComponent<PlayerAI>().armor <= 0)
         {
             kills++;            
             
-            // On a kill this shooter's current target is flagged dead directly, and the chase is
+            // On a kill the victim is flagged dead directly, and this shooter's chase is
             // cleared.
             if (TargetPlayer)
             {
-                TargetPlayer.GetComponent<PlayerAI>().dead = true;
+                go.GetComponent<PlayerAI>().dead = true;
             }
             TargetPlayer = null;
             if (BOT)
@@ -1121,8 +1121,8 @@ public class PlayerAI : MonoBehaviour
                     // of this team's list are ever used.
                     SpawnMe(Random.Range(0, 2));
                     
-                    // Health is reset to a fixed 100, not to maxHP.
-                    hp = 100;
+                    // Health is reset to maxHP, the armour's health.
+                    hp = maxHP;
                     armor = maxArmor;
                     GetComponent<BoxCollider>().enabled = true;
                     DeathObj.gameObject.SetActive(false);

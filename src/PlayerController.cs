@@ -285,7 +285,7 @@ public class PlayerController : NetworkBehaviour {
 			return;
 		}
 		PlayerController enemy = go.GetComponent<PlayerController> ();
-		if (enemy.hp - damage <= 0) {
+		if (enemy.armor <= 0 && enemy.hp - damage <= 0) {
 			kills++;
 			if (isLocalPlayer) {
 				gm.SetKillExp ();

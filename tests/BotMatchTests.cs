@@ -159,12 +159,17 @@ public class BotMatchTests
         PlayerAI bot = F("Bot3");
         TestGame.Run("call PlayerAI.ShootEnemy 5 Bot3");
         Assert.Equal(new[] { 5, 100 }, new[] { bot.armor, bot.hp });
-        TestGame.Run("call PlayerAI.ShootEnemy 20 Bot3");
-        Assert.Equal(new[] { 0, 100 }, new[] { bot.armor, bot.hp });
+        TestGame.Run("call PlayerAI.ShootEnemy 100 Bot3");
+        Assert.Equal(new[] { 0, 100, 0 }, new[] { bot.armor, bot.hp, F("Player").kills });
+        Assert.False(bot.dead);
         TestGame.Run("call PlayerAI.ShootEnemy 20 Bot3", "call PlayerAI.ShootEnemy 20 Bot1");
         Assert.Equal(new[] { 0, 80 }, new[] { bot.armor, bot.hp });
         Assert.Equal(new[] { 10, 100 }, new[] { F("Bot1").armor, F("Bot1").hp });
         Assert.Same(F("Player").gameObject, bot.TargetPlayer);
+        bot.ShootEnemy(10, F("Bot1").gameObject);
+        bot.ShootEnemy(100, F("Bot1").gameObject);
+        Assert.True(F("Bot1").dead);
+        Assert.False(F("Player").dead);
 
         bot.ShootEnemy(30, F("Player").gameObject);
         TestGame.Run("frames 1");
@@ -232,13 +237,13 @@ public class BotMatchTests
     }
 
     [Fact]
-    public void FreeForAllIsWonByMatchingAnotherFightersKills()
+    public void FreeForAllIsWonOnlyByTheBestKillCountTiesIncluded()
     {
         Open(2, 1, 2);
         Assert.Equal("AI2", Engine.ActiveScene);
         Assert.Equal(new[] { "Team0", "Team1", "Team2", "Team3", "Team4", "Team5" }, gm.AllPlayers.Select(p => p.tag));
         Assert.Null(Host.Find("TeamBColor"));
-        foreach (PlayerAI p in gm.AllPlayers) p.kills = p.Player ? 2 : 3;
+        foreach (PlayerAI p in gm.AllPlayers) p.kills = p.Player ? 2 : p.name == "Bot2" ? 1 : 3;
         TestGame.Run("wait 7");
         Assert.Equal("You Lose!", TextOf("EndResultText"));
 
@@ -247,9 +252,9 @@ public class BotMatchTests
         TestGame.Run("call MainMenu.OpenAI", "frames 1");
         gm = Host.Find("AIGameManager").GetComponent<AIGameManager>();
         foreach (PlayerAI p in gm.AllPlayers) p.kills = p.name == "Bot2" ? 2 : 3;
-        gm.myPlayer.kills = 2;
+        gm.myPlayer.kills = 3;
         TestGame.Run("wait 7");
-        Assert.Equal("2", TextOf("TeamAScore"));
+        Assert.Equal("3", TextOf("TeamAScore"));
         Assert.Equal("You Win!", TextOf("EndResultText"));
     }
 

@@ -50,7 +50,7 @@ public class LobbyTests
     public void FullAndHiddenRoomsAreNotListedAndTheMapLabelFollowsTheScore()
     {
         TestGame.Fresh();
-        NetworkMatch.CreateRemoteRoom("full", 0).currentSize = 4;
+        NetworkMatch.CreateRemoteRoom("full", 0).currentSize = 8;
         NetworkMatch.CreateRemoteRoom("secret$$$", 0);
         NetworkMatch.CreateRemoteRoom("sand", 1);
         NetworkMatch.CreateRemoteRoom("ice", 2);

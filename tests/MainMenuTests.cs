@@ -82,6 +82,11 @@ public class MainMenuTests
         am.PlayUIEffect("alarm");
         am.PlayUIEffect("tier");
         Assert.Equal(am.Alarm, am.UIEff.lastPlayed);
+
+        TestGame.Run("call MainMenu.OpenTab MatchSetup", "call MainMenu.OpenAI", "frames 1");
+        am = Host.Find("Audio").GetComponent<AudioManager>();
+        TestGame.Run("call AudioManager.ToggleSetting 1", "call AudioManager.ToggleSetting 1");
+        Assert.False(am.main || am.Sfx.mute);
     }
 
     [Fact]

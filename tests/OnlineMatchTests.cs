@@ -95,8 +95,9 @@ public class OnlineMatchTests
     {
         TestGame.Fresh();
         GameManager gm = Host_(2, 6);
-        Remote(1).kills = 1;
-        Remote(0).kills = 1;
+        gm.myPlayer.kills = 1;
+        Remote(1).kills = 2;
+        Remote(0).kills = 0;
         TestGame.Run("wait 11");
         Assert.Equal("You Lose!", TextOf("EndResultText"));
 

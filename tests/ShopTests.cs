@@ -34,15 +34,19 @@ public class ShopTests
     }
 
     [Fact]
-    public void CoinsMustExceedThePrice()
+    public void CoinsMustCoverThePrice()
     {
         TestGame.Fresh();
         OpenShop();
-        InGameData.coins = 800;
+        InGameData.coins = 799;
         TestGame.Run("click ItemPan(Clone)#1/Buy");
         Assert.Equal(0, InGameData.PStatus[1]);
-        Assert.Equal(800, InGameData.coins);
+        Assert.Equal(799, InGameData.coins);
         Assert.True(Active("CashError"));
+        InGameData.coins = 800;
+        TestGame.Run("click ItemPan(Clone)#1/Buy");
+        Assert.Equal(1, InGameData.PStatus[1]);
+        Assert.Equal(0, InGameData.coins);
     }
 
     [Fact]
