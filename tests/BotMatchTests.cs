@@ -191,12 +191,13 @@ public class BotMatchTests
         Assert.Equal(1, Alpha("ResPanel"));
         Assert.False(me.GetComponent<BoxCollider>().enabled);
 
+        bot.maxHP = 120;
         TestGame.Run("wait 3.8");
         Assert.True(bot.dead && me.dead);
         Assert.Equal("1", TextOf("ResText"));
         TestGame.Run("wait 0.8");
         Assert.False(bot.dead || me.dead);
-        Assert.Equal(new[] { 100, 10, 100 }, new[] { bot.hp, bot.armor, me.hp });
+        Assert.Equal(new[] { 120, 10, 100 }, new[] { bot.hp, bot.armor, me.hp });
         Assert.Equal(0, Alpha("ResPanel"));
         Assert.Equal(5, bot.transform.position.x);
         Assert.Equal(-5, me.transform.position.x);
