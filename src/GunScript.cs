@@ -1,66 +1,37 @@
-using System;
-using System.Xml;
-using System.Xml.Serialization;
 using UnityEngine;
-using System.IO;
 
-public class ArmorClass
-{
-	[XmlAttribute("name")]
-	public string Name;
-	public int Armor; //Armor attribute is single and not in an array, so it's saved as an element
-	public int Health; //Armor attribute is single and not in an array, so it's saved as an element
-	public int Price; //Armor attribute is single and not in an array, so it's saved as an element
-	public int Tier; //Armor attribute is single and not in an array, so it's saved as an element
+public class GunScript : MonoBehaviour {
+	public int damage;
+	public int range;
+	public int bullets;
+	public int tier;
+	public float cooldown;
+	public int gunID;
+	// Use this for initialization
+	//0: pistol 1: shotgun 2: machine gun 3: Lightning gun
 
-}
+	void Awake () {
+		//Pistol
+		if (gunID == 0) {
+			damage = 20;
+			range = 5;
+			bullets = 10;
+			cooldown = 0.5F;
+		} else if (gunID == 1) {
+			damage = 10;
+			range = 10;
+			bullets = 20;
+			cooldown = .1F;
+		} else if (gunID == 2) {
+			damage = 40;
+			range = 5;
+			bullets = 5;
+			cooldown = 1F;
+		} else if(gunID ==3 ){
+			damage = 40;
+			range = 20;
+			bullets = 5;
 
-[XmlRoot("ArmorCollection")]
-public class ArmorCollection
-{
-	[XmlArray("Armors"),XmlArrayItem("Armor")]
-	public ArmorClass[] Armors;
-	
-	//Save the Array
-	public void Save(string path)
-	{
-		var serializer = new XmlSerializer(typeof(ArmorCollection));
-		using(var stream = new FileStream(path, FileMode.Create))
-		{
-			serializer.Serialize(stream, this);
 		}
 	}
-
-	//Load the Array
-	public static ArmorCollection Load(string path)
-	{
-		var asset = (TextAsset)Resources.Load("armors", typeof(TextAsset));
-		var serializer = new XmlSerializer(typeof (ArmorCollection));
-		var reader = new StringReader(asset.text);
-		ArmorCollection armors = serializer.Deserialize(reader) as ArmorCollection;
-		return  armors;
-	}
-
-
-	string GetDataPath() {
-		
-		
-		var asset = (TextAsset)Resources.Load("guns", typeof(TextAsset));
-		
-		if ( Application.platform == RuntimePlatform.Android )
-			return Application.persistentDataPath;
-		
-		if ( Application.platform == RuntimePlatform.OSXEditor )
-			return Application.dataPath +"/Resources";
-		
-		return null;
-    }
-	
-	
-	public static ArmorCollection LoadFromText(string text) 
-	{
-		var serializer = new XmlSerializer(typeof(ArmorCollection));
-		return serializer.Deserialize(new StringReader(text)) as ArmorCollection;
-	}
-		
 }
