@@ -20,11 +20,11 @@ public class Inventory : MonoBehaviour {
     public static int curW;
 
     /// <summary>
-    /// arT and amrID do the same for armour. PickWeapon only ever sets arT to 5, so until an armour
+    /// arT and armorID do the same for armour. PickWeapon only ever sets arT to 5, so until an armour
     /// is picked, Start's second restore call matches nothing.
     /// </summary>
     public static int arT;
-    public static int amrID;
+    public static int armorID;
 
     /// <summary>
     /// inGame and AIInven select where PickWeapon puts the equipped sprites: CustomHUD or
@@ -141,13 +141,13 @@ public class Inventory : MonoBehaviour {
             // Each call also rebuilds the list, which ends up showing category arT. With arT still
             // 0, the list is empty.
             PickWeapon(curT,curW);
-            PickWeapon(arT,amrID);
+            PickWeapon(arT,armorID);
         }
         // Same restore for the AI match, with sprites going to AIGameManager instead of CustomHUD.
         if(AIInven)
         {
             PickWeapon(curT, curW);
-            PickWeapon(arT, amrID);
+            PickWeapon(arT, armorID);
         }
 
         // TierDrop is assigned only after the PickWeapon calls above. That order holds because
@@ -218,10 +218,10 @@ public class Inventory : MonoBehaviour {
         {
             ArmorText.SetActive(false);
         }
-        // temp is a working copy. The tier-0 substitution below changes only temp, so Tier keeps
+        // tierFilter is a working copy. The tier-0 substitution below changes only tierFilter, so Tier keeps
         // the raw dropdown value. While "0" is selected, UnlockTier sees Tier 0 and never raises
         // the character tier.
-        int temp = d.value;
+        int tierFilter = d.value;
         Tier = d.value;
         // Keeps TierDrop in step when the change came from a different dropdown. Assigning the
         // value it already holds does not raise onValueChanged again.
@@ -246,19 +246,19 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.Pistols.Length; i++)
             {
-                // Dropdown value 0 stands for the character's own tier, so temp takes CTierNo. The
-                // test sits inside the loop but changes temp at most once. If CTierNo is also 0,
-                // temp stays 0 and every pistol is listed. Example: dropdown 0 with CTierNo 2
+                // Dropdown value 0 stands for the character's own tier, so tierFilter takes CTierNo. The
+                // test sits inside the loop but changes tierFilter at most once. If CTierNo is also 0,
+                // tierFilter stays 0 and every pistol is listed. Example: dropdown 0 with CTierNo 2
                 // lists only tier-2 pistols, while dropdown 3 lists tier-3 pistols whatever
                 // CTierNo is.
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
 
                 // Reached only when both the dropdown and CTierNo are 0, so the item is listed
                 // without any tier check.
-                if(temp == 0)
+                if(tierFilter == 0)
                 {
                     // Every text on the panel is rewritten, because the pooled panel may last have
                     // shown an item from another category.
@@ -331,7 +331,7 @@ public class Inventory : MonoBehaviour {
                     // With a tier in force, only items whose Tier equals it exactly are listed;
                     // lower and higher tiers are left out. The panel setup inside is the same as
                     // in the unfiltered branch above.
-                    if (GunCol.Pistols[i].Tier == temp)
+                    if (GunCol.Pistols[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -381,11 +381,11 @@ public class Inventory : MonoBehaviour {
             // Shotgun block. SStatus and ShotImgs must each cover every index of GunCol.ShotGuns.
             for (int i = 0; i < GunCol.ShotGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -433,7 +433,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.ShotGuns[i].Tier == temp)
+                    if (GunCol.ShotGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -483,11 +483,11 @@ public class Inventory : MonoBehaviour {
             // GunCol.MachineGuns.
             for (int i = 0; i < GunCol.MachineGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -531,7 +531,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.MachineGuns[i].Tier == temp)
+                    if (GunCol.MachineGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -579,11 +579,11 @@ public class Inventory : MonoBehaviour {
             // Laser block. It reads LStatus and LaserImgs by the same index as GunCol.LaserGuns.
             for (int i = 0; i < GunCol.LaserGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -627,7 +627,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.LaserGuns[i].Tier == temp)
+                    if (GunCol.LaserGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -679,11 +679,11 @@ public class Inventory : MonoBehaviour {
             // is blanked.
             for(int i = 0; i < ArmCol.Armors.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if(temp == 0)
+                if(tierFilter == 0)
                 {
                     Debug.Log("i " + i);
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
@@ -731,7 +731,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
                     // Armour is filtered by exact tier just like the guns.
-                    if(ArmCol.Armors[i].Tier == temp)
+                    if(ArmCol.Armors[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (ArmCol.Armors[i].Price).ToString();
@@ -778,16 +778,16 @@ public class Inventory : MonoBehaviour {
         // Stacks the shown panels 100 units apart from the top and sizes the scroll content to
         // fit. For n items, panel k sits at y = -50 - 100k and the height ends at 50 + 100n. Three
         // items land at -50, -150 and -250 with a content height of 350.
-        float start = 50;
-        float AA = -50;
-        ScrollPan.sizeDelta = new Vector2(0, start);
+        float height = 50;
+        float y = -50;
+        ScrollPan.sizeDelta = new Vector2(0, height);
         for(int i = 0; i < CurList.Count; i++)
         {
-            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
-            AA -= 100;
-            start += 100;
+            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y);
+            y -= 100;
+            height += 100;
             // Also set before the loop, so an empty list gets the height of no panels.
-            ScrollPan.sizeDelta = new Vector2(0, start);
+            ScrollPan.sizeDelta = new Vector2(0, height);
             // Each panel is activated last, after its position has been set.
             CurList[i].SetActive(true);
         }
@@ -805,9 +805,9 @@ public class Inventory : MonoBehaviour {
     {
         TitleImg.sprite = TitleSpr[0];
         ArmorText.SetActive(false);
-        // temp starting at 0 means the list shows the character's tier, or everything while
+        // tierFilter starting at 0 means the list shows the character's tier, or everything while
         // CTierNo is 0.
-        int temp = 0;
+        int tierFilter = 0;
         Tier = 0;
         // If TierDrop was not already 0, this assignment raises its onValueChanged right away,
         // while Type still holds the previous category. This method then rebuilds with Type 1
@@ -836,12 +836,12 @@ public class Inventory : MonoBehaviour {
             // SetTiers(Dropdown).
             for (int i = 0; i < GunCol.Pistols.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
 
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -884,7 +884,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (GunCol.Pistols[i].Tier == temp)
+                    if (GunCol.Pistols[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -933,11 +933,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.ShotGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -982,7 +982,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.ShotGuns[i].Tier == temp)
+                    if (GunCol.ShotGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -1031,11 +1031,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.MachineGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -1079,7 +1079,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.MachineGuns[i].Tier == temp)
+                    if (GunCol.MachineGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -1127,11 +1127,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.LaserGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -1175,7 +1175,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.LaserGuns[i].Tier == temp)
+                    if (GunCol.LaserGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -1225,11 +1225,11 @@ public class Inventory : MonoBehaviour {
         {
             for (int i = 0; i < ArmCol.Armors.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     Debug.Log("i " + i);
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
@@ -1272,7 +1272,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (ArmCol.Armors[i].Tier == temp)
+                    if (ArmCol.Armors[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (ArmCol.Armors[i].Price).ToString();
@@ -1317,15 +1317,15 @@ public class Inventory : MonoBehaviour {
         }
 
         // Same layout: panel k at y = -50 - 100k, content height 50 + 100n.
-        float start = 50;
-        float AA = -50;
-        ScrollPan.sizeDelta = new Vector2(0, start);
+        float height = 50;
+        float y = -50;
+        ScrollPan.sizeDelta = new Vector2(0, height);
         for (int i = 0; i < CurList.Count; i++)
         {
-            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
-            AA -= 100;
-            start += 100;
-            ScrollPan.sizeDelta = new Vector2(0, start);
+            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y);
+            y -= 100;
+            height += 100;
+            ScrollPan.sizeDelta = new Vector2(0, height);
             CurList[i].SetActive(true);
         }
 
@@ -1340,7 +1340,7 @@ public class Inventory : MonoBehaviour {
     {
         TitleImg.sprite = TitleSpr[1];
         ArmorText.SetActive(true);
-        int temp = 0;
+        int tierFilter = 0;
         // As in SetTiers(), a change here raises onValueChanged before Type becomes 5.
         TierDrop.value = 0;
         Tier = 0;
@@ -1366,12 +1366,12 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.Pistols.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
 
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -1414,7 +1414,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (GunCol.Pistols[i].Tier == temp)
+                    if (GunCol.Pistols[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -1463,11 +1463,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.ShotGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -1512,7 +1512,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.ShotGuns[i].Tier == temp)
+                    if (GunCol.ShotGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -1561,11 +1561,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.MachineGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -1609,7 +1609,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.MachineGuns[i].Tier == temp)
+                    if (GunCol.MachineGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -1657,11 +1657,11 @@ public class Inventory : MonoBehaviour {
 
             for (int i = 0; i < GunCol.LaserGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -1705,7 +1705,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.LaserGuns[i].Tier == temp)
+                    if (GunCol.LaserGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -1757,11 +1757,11 @@ public class Inventory : MonoBehaviour {
             // CTierNo is also 0.
             for (int i = 0; i < ArmCol.Armors.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     Debug.Log("i " + i);
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
@@ -1804,7 +1804,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (ArmCol.Armors[i].Tier == temp)
+                    if (ArmCol.Armors[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (ArmCol.Armors[i].Price).ToString();
@@ -1849,15 +1849,15 @@ public class Inventory : MonoBehaviour {
         }
 
         // Same stacking and content height as the other rebuilds.
-        float start = 50;
-        float AA = -50;
-        ScrollPan.sizeDelta = new Vector2(0, start);
+        float height = 50;
+        float y = -50;
+        ScrollPan.sizeDelta = new Vector2(0, height);
         for (int i = 0; i < CurList.Count; i++)
         {
-            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
-            AA -= 100;
-            start += 100;
-            ScrollPan.sizeDelta = new Vector2(0, start);
+            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y);
+            y -= 100;
+            height += 100;
+            ScrollPan.sizeDelta = new Vector2(0, height);
             CurList[i].SetActive(true);
         }
 
@@ -1880,7 +1880,7 @@ public class Inventory : MonoBehaviour {
         }
         // Tier holds the value from SetTiers(Dropdown), or 0 after SetTiers() and SetArmor.
         // Switching category therefore keeps the tier that was chosen.
-        int temp = Tier;
+        int tierFilter = Tier;
         // Type must be set before the loops, because they branch on the field and the new
         // listeners read it at click time.
         Type = type;
@@ -1896,16 +1896,16 @@ public class Inventory : MonoBehaviour {
         if (Type == 1)
         {
 
-            // Pistol loop. When Tier is non-zero, temp already holds it and the CTierNo
+            // Pistol loop. When Tier is non-zero, tierFilter already holds it and the CTierNo
             // substitution is skipped.
             for (int i = 0; i < GunCol.Pistols.Length; i++)
             {
-                if(temp == 0)
+                if(tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
 
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -1948,7 +1948,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (GunCol.Pistols[i].Tier == temp)
+                    if (GunCol.Pistols[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.Pistols[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.Pistols[i].Price).ToString();
@@ -1998,11 +1998,11 @@ public class Inventory : MonoBehaviour {
             // Shotgun loop, same rules as the pistol loop above.
             for (int i = 0; i < GunCol.ShotGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -2047,7 +2047,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.ShotGuns[i].Tier == temp)
+                    if (GunCol.ShotGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.ShotGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.ShotGuns[i].Price).ToString();
@@ -2097,11 +2097,11 @@ public class Inventory : MonoBehaviour {
             // Machine-gun loop, same rules.
             for (int i = 0; i < GunCol.MachineGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -2145,7 +2145,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.MachineGuns[i].Tier == temp)
+                    if (GunCol.MachineGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.MachineGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.MachineGuns[i].Price).ToString();
@@ -2194,11 +2194,11 @@ public class Inventory : MonoBehaviour {
             // Laser loop, same rules.
             for (int i = 0; i < GunCol.LaserGuns.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                     PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -2242,7 +2242,7 @@ public class Inventory : MonoBehaviour {
                 else
                 {
 
-                    if (GunCol.LaserGuns[i].Tier == temp)
+                    if (GunCol.LaserGuns[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = GunCol.LaserGuns[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (GunCol.LaserGuns[i].Price).ToString();
@@ -2293,11 +2293,11 @@ public class Inventory : MonoBehaviour {
             // Armour loop, same rules, with the armour stat texts and Range blanked.
             for (int i = 0; i < ArmCol.Armors.Length; i++)
             {
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
-                    temp = InGameData.CTierNo;
+                    tierFilter = InGameData.CTierNo;
                 }
-                if (temp == 0)
+                if (tierFilter == 0)
                 {
                     Debug.Log("i " + i);
                     PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
@@ -2340,7 +2340,7 @@ public class Inventory : MonoBehaviour {
                 }
                 else
                 {
-                    if (ArmCol.Armors[i].Tier == temp)
+                    if (ArmCol.Armors[i].Tier == tierFilter)
                     {
                         PanList[i].transform.FindChild("Name").GetComponent<Text>().text = ArmCol.Armors[i].Name;
                         PanList[i].transform.FindChild("Coin").FindChild("Price").GetComponent<Text>().text = (ArmCol.Armors[i].Price).ToString();
@@ -2385,15 +2385,15 @@ public class Inventory : MonoBehaviour {
         }
 
         // Same stacking and content height as the other rebuilds.
-        float start = 50;
-        float AA = -50;
-        ScrollPan.sizeDelta = new Vector2(0, start);
+        float height = 50;
+        float y = -50;
+        ScrollPan.sizeDelta = new Vector2(0, height);
         for (int i = 0; i < CurList.Count; i++)
         {
-            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, AA);
-            AA -= 100;
-            start += 100;
-            ScrollPan.sizeDelta = new Vector2(0, start);
+            CurList[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y);
+            y -= 100;
+            height += 100;
+            ScrollPan.sizeDelta = new Vector2(0, height);
             CurList[i].SetActive(true);
         }
 
@@ -2702,7 +2702,7 @@ public class Inventory : MonoBehaviour {
             am.PlayUIEffect("armor");
             // After this line arT is always 5, so Start's restore call lands in this branch.
             arT = Type;
-            amrID = id;
+            armorID = id;
         }
         // Rebuilds first and then calls AppControl.UpdateInfo; BuyWeapon calls the two in the
         // opposite order.
