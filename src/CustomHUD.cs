@@ -310,7 +310,7 @@ public partial class CustomHUD : MonoBehaviour {
 		publicRoomList.Clear ();
 		MapMode.Clear ();
 		int y = -30;
-		int z = 0;
+		int shown = 0;
 		foreach (MatchInfoSnapshot match in matches) {
 			if(match.currentSize<8)
 			{publicRoomList.Add (match);
@@ -322,21 +322,21 @@ public partial class CustomHUD : MonoBehaviour {
 				r.transform.SetParent(PublicRoomParent);
 				r.GetComponent<RectTransform>().anchoredPosition =new Vector2(0,y);
 				
-				string b = match.name;
-				if(match.averageEloScore==0){b+= " (Forest)";}
-				else if(match.averageEloScore==1){b+= " (Desert)";}
-				else if(match.averageEloScore==2){b+= " (Snow)";}
-				else if(match.averageEloScore==3){b+= " (Space)";}
+				string label = match.name;
+				if(match.averageEloScore==0){label+= " (Forest)";}
+				else if(match.averageEloScore==1){label+= " (Desert)";}
+				else if(match.averageEloScore==2){label+= " (Snow)";}
+				else if(match.averageEloScore==3){label+= " (Space)";}
 				MapMode.Add(match.averageEloScore);
-				r.transform.FindChild("Name").GetComponent<Text>().text = b;
+				r.transform.FindChild("Name").GetComponent<Text>().text = label;
 				r.transform.FindChild("Number").GetComponent<Text>().text = match.currentSize+"/8";
 				if(match.averageEloScore==2){r.transform.FindChild("Mode").gameObject.SetActive(false);}
-				Debug.Log("a "+ z);
+				Debug.Log("a "+ shown);
 
-				int rn=z;
-				r.transform.FindChild("Button").GetComponent<Button>().onClick.AddListener(() => {JoinPublicRoom(rn);});
+				int index=shown;
+				r.transform.FindChild("Button").GetComponent<Button>().onClick.AddListener(() => {JoinPublicRoom(index);});
 
-				z++;
+				shown++;
 				y-=60;
 				r.SetActive(true);
 				r.transform.localScale = new Vector2(1f,1f);

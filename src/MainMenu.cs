@@ -226,26 +226,26 @@ public class MainMenu : MonoBehaviour {
 		// item 0 is at -220, item 1 at 0 and item 2 at 220.
 		Weapon [selectedNo].anchoredPosition = new Vector2 (0, 60);
 		Weapon [selectedNo].FindChild ("Port").localScale = new Vector2 (2, 2);
-		int firstA = selectedNo + 1;
-		float firstB =220;
+		int firstIndex = selectedNo + 1;
+		float firstX =220;
 
-		for(int i= firstA ;i< Weapon.Length;i++)
+		for(int i= firstIndex ;i< Weapon.Length;i++)
 		{
-			Weapon [i].anchoredPosition = new Vector2 (firstB, 60);
+			Weapon [i].anchoredPosition = new Vector2 (firstX, 60);
 			Weapon [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-			firstB += 220;
+			firstX += 220;
 		}
 
-		firstA = selectedNo - 1;
-		firstB =- 220;
+		firstIndex = selectedNo - 1;
+		firstX =- 220;
 		if(selectedNo>0)
 		{
 			Debug.Log ("asd");
-			for (int i = firstA; i >= 0; i--) {
+			for (int i = firstIndex; i >= 0; i--) {
 				Debug.Log ("i:" + i);
-				Weapon [i].anchoredPosition = new Vector2 (firstB, 60);
+				Weapon [i].anchoredPosition = new Vector2 (firstX, 60);
 				Weapon [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-				firstB -= 220;
+				firstX -= 220;
 			}
 		}
 	}
@@ -255,27 +255,27 @@ public class MainMenu : MonoBehaviour {
 		Debug.Log ("SEL:" + selectedNo);
 		Armor [selectedNo].anchoredPosition = new Vector2 (0, 60);
 		Armor [selectedNo].FindChild ("Port").localScale = new Vector2 (2, 2);
-		int firstA = selectedNo + 1;
-		float firstB =220;
+		int firstIndex = selectedNo + 1;
+		float firstX =220;
 
-		for(int i= firstA ;i< Weapon.Length;i++)
+		for(int i= firstIndex ;i< Weapon.Length;i++)
 		{
 			Debug.Log ("i:" + i);
-			Armor [i].anchoredPosition = new Vector2 (firstB, 60);
+			Armor [i].anchoredPosition = new Vector2 (firstX, 60);
 			Armor [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-			firstB += 220;
+			firstX += 220;
 		}
 
-		firstA = selectedNo - 1;
-		firstB =- 220;
+		firstIndex = selectedNo - 1;
+		firstX =- 220;
 		if(selectedNo>0)
 		{
 			Debug.Log ("asd");
-			for (int i = firstA; i >= 0; i--) {
+			for (int i = firstIndex; i >= 0; i--) {
 				Debug.Log ("i:" + i);
-				Armor [i].anchoredPosition = new Vector2 (firstB, 60);
+				Armor [i].anchoredPosition = new Vector2 (firstX, 60);
 				Armor [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-				firstB -= 220;
+				firstX -= 220;
 			}
 		}
 	}
@@ -285,27 +285,27 @@ public class MainMenu : MonoBehaviour {
 		Debug.Log ("SEL:" + selectedNo);
 		Char [selectedNo].anchoredPosition = new Vector2 (0, 60);
 		Char [selectedNo].FindChild ("Port").localScale = new Vector2 (2, 2);
-		int firstA = selectedNo + 1;
-		float firstB =220;
+		int firstIndex = selectedNo + 1;
+		float firstX =220;
 
-		for(int i= firstA ;i< Weapon.Length;i++)
+		for(int i= firstIndex ;i< Weapon.Length;i++)
 		{
 			Debug.Log ("i:" + i);
-			Char [i].anchoredPosition = new Vector2 (firstB, 60);
+			Char [i].anchoredPosition = new Vector2 (firstX, 60);
 			Char [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-			firstB += 220;
+			firstX += 220;
 		}
 
-		firstA = selectedNo - 1;
-		firstB =- 220;
+		firstIndex = selectedNo - 1;
+		firstX =- 220;
 		if(selectedNo>0)
 		{
 			Debug.Log ("asd");
-			for (int i = firstA; i >= 0; i--) {
+			for (int i = firstIndex; i >= 0; i--) {
 				Debug.Log ("i:" + i);
-				Char [i].anchoredPosition = new Vector2 (firstB, 60);
+				Char [i].anchoredPosition = new Vector2 (firstX, 60);
 				Char [i].FindChild ("Port").localScale = new Vector2 (1, 1);
-				firstB -= 220;
+				firstX -= 220;
 			}
 		}
 	}
@@ -372,12 +372,12 @@ public class MainMenu : MonoBehaviour {
 		AIGameManager.teamBColor = d.value;
 	}
 
-	public void CloseTab(GameObject gam)
+	public void CloseTab(GameObject tab)
 	{
-		gam.SetActive (false);
+		tab.SetActive (false);
 	}
 
-	public void OpenTab(GameObject gam)
+	public void OpenTab(GameObject tab)
 	{
 		if (AIGameManager.gameMode == 2) {
 			foreach (GameObject g in CRItems) {
@@ -391,7 +391,7 @@ public class MainMenu : MonoBehaviour {
 
 		// Setting Dropdown.value invokes its onValueChanged when the value differs.
 		TACol.value = 1;
-		gam.SetActive (true);
+		tab.SetActive (true);
 	}
 
 	/// <summary>

@@ -874,27 +874,27 @@ public class PlayerAI : MonoBehaviour
         {
             miniMapPlayer.color = Color.red;
         }
-        int temp = 0;
+        int count = 0;
         // Spawn points are split by child order under SpawnParent. Team 0 takes the first three
         // children and team 1 takes every child after the third. Both teams depend on that
         // ordering.
-        foreach (Transform spached in SpawnParent)//this adds the spawn points to the a list
+        foreach (Transform spawnPoint in SpawnParent)//this adds the spawn points to the a list
         {
             if (teamNo == 0)//the first three points are for team A, the rest for team B
             {
-                temp++;
-                SpawnPoints.Add(spached);
-                if (temp == 3)
+                count++;
+                SpawnPoints.Add(spawnPoint);
+                if (count == 3)
                 {
                     break;
                 }
             }
             else
             {
-                temp++;
-                if (temp > 3)
+                count++;
+                if (count > 3)
                 {
-                    SpawnPoints.Add(spached);
+                    SpawnPoints.Add(spawnPoint);
                 }
             }
         }
@@ -1381,14 +1381,14 @@ public class PlayerAI : MonoBehaviour
     /// TeamAFlagged and TeamBFlagged mean the flag is at home and can be taken. Taking a flag
     /// clears the enemy's value, and a capture sets it again.
     /// </summary>
-    private void FlagUpdate(bool capture, bool take, GameObject gam)//update when a team has gotten the other teams flag or if they've reset there own flag
+    private void FlagUpdate(bool capture, bool take, GameObject player)//update when a team has gotten the other teams flag or if they've reset there own flag
     {
-        PlayerAI tempAI = gam.GetComponent<PlayerAI>();
+        PlayerAI tempAI = player.GetComponent<PlayerAI>();
         if (tempAI.teamNo == 0)
         {
             if (capture)
             {
-                // The state goes through tempAI, the component on gam, and this method is only
+                // The state goes through tempAI, the component on player, and this method is only
                 // ever passed this object.
                 tempAI.flagger = false;
                 tempAI.gm.teamACaptures++;
