@@ -43,7 +43,7 @@ public class AudioManager : MonoBehaviour {
 	public AudioClip Count;
 
 	void Start () {
-		ChangeSettngs ();
+		ChangeSettings ();
 	
 	}
 	
@@ -127,10 +127,10 @@ public class AudioManager : MonoBehaviour {
 			else{SettingToggle[2].sprite=Toggles[0];}
 		}
 
-			ChangeSettngs();
+			ChangeSettings();
 	}
 
-	void ChangeSettngs()
+	void ChangeSettings()
 	{
 		if (bgmoff == true) { BGM.mute=true; }
 		else {BGM.mute=false;}

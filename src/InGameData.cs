@@ -69,32 +69,32 @@ public class InGameData : MonoBehaviour {
 
 		Debug.Log ("enter");
 		string json = PlayerPrefs.GetString ("PlayerData");
-		PlayerData inGameData = JsonUtility.FromJson<PlayerData> (json);
+		PlayerData data = JsonUtility.FromJson<PlayerData> (json);
 		Debug.Log ("PlayerData loaded");
-		username = inGameData.username;
-		emailid = inGameData.emailid;
-		name = inGameData.name;
-		password = inGameData.password;
-		coins = inGameData.coins;
-		kills = inGameData.kills;
-		level = inGameData.level;
-		exp = inGameData.exp;
-		CTierNo = inGameData.CTierNo;
-		AKills = inGameData.AKills;
-		BKills = inGameData.BKills;
-		CKills = inGameData.CKills;
-		DKills = inGameData.DKills;
-		Debug.Log (PStatus.Count+" "+inGameData.PStatus.Count);
-		PStatus = inGameData.PStatus;
-		SStatus = inGameData.SStatus;
-		MStatus = inGameData.MStatus;
-		LStatus = inGameData.LStatus;
-		AStatus = inGameData.AStatus;
-		maxCTierNo=inGameData.maxCTierNo;
+		username = data.username;
+		emailid = data.emailid;
+		name = data.name;
+		password = data.password;
+		coins = data.coins;
+		kills = data.kills;
+		level = data.level;
+		exp = data.exp;
+		CTierNo = data.CTierNo;
+		AKills = data.AKills;
+		BKills = data.BKills;
+		CKills = data.CKills;
+		DKills = data.DKills;
+		Debug.Log (PStatus.Count+" "+data.PStatus.Count);
+		PStatus = data.PStatus;
+		SStatus = data.SStatus;
+		MStatus = data.MStatus;
+		LStatus = data.LStatus;
+		AStatus = data.AStatus;
+		maxCTierNo=data.maxCTierNo;
 		if (maxCTierNo==0) {
 			maxCTierNo=1;
 		}
-		Debug.Log ("HS:" + inGameData.coins);
+		Debug.Log ("HS:" + data.coins);
 
 	}
 	/*
@@ -106,38 +106,38 @@ public class InGameData : MonoBehaviour {
 
 		string json = PlayerPrefs.GetString ("PlayerData");
 
-		PlayerData inGameData = JsonUtility.FromJson<PlayerData> (json);
+		PlayerData data = JsonUtility.FromJson<PlayerData> (json);
 	
 
 		if(json==string.Empty)
 		{
-			inGameData = new PlayerData (); 
+			data = new PlayerData (); 
 		}
 		Debug.Log ("enters");
-		inGameData.username=username;
+		data.username=username;
 		Debug.Log ("pass");
-		inGameData.password=password;
+		data.password=password;
 		Debug.Log ("enterssd");
-		inGameData.name=name;
-		inGameData.level=level;
-		inGameData.kills=kills;
-		inGameData.coins=coins;
-		inGameData.emailid=emailid;
-		inGameData.CTierNo = CTierNo;
-		inGameData.exp = exp;
-		inGameData.AKills = AKills;
-		inGameData.BKills = BKills;
-		inGameData.CKills = CKills;
-		inGameData.DKills = DKills;
-		Debug.Log ("enter" + inGameData.PStatus.Count + "  " + PStatus.Count);
-		inGameData.PStatus = PStatus;
-		inGameData.SStatus = SStatus;
-		inGameData.MStatus = MStatus;
-		inGameData.LStatus = LStatus;
-		inGameData.AStatus = AStatus;
-		inGameData.maxCTierNo=maxCTierNo;
+		data.name=name;
+		data.level=level;
+		data.kills=kills;
+		data.coins=coins;
+		data.emailid=emailid;
+		data.CTierNo = CTierNo;
+		data.exp = exp;
+		data.AKills = AKills;
+		data.BKills = BKills;
+		data.CKills = CKills;
+		data.DKills = DKills;
+		Debug.Log ("enter" + data.PStatus.Count + "  " + PStatus.Count);
+		data.PStatus = PStatus;
+		data.SStatus = SStatus;
+		data.MStatus = MStatus;
+		data.LStatus = LStatus;
+		data.AStatus = AStatus;
+		data.maxCTierNo=maxCTierNo;
 		Debug.Log ("enter");
-		string json2 = JsonUtility.ToJson (inGameData);
+		string json2 = JsonUtility.ToJson (data);
 		PlayerPrefs.SetString ("PlayerData", json2);
 	}
 }

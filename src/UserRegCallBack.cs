@@ -158,8 +158,8 @@ public class UpdateFromStorage : App42CallBack
             {
                 App42Log.Console("objectId is " + jsonDocList[i].GetDocId());
                 App42Log.Console("jsonDoc is " + jsonDocList[i].GetJsonDoc());
-                PlayerData data2 = JsonUtility.FromJson<PlayerData>(jsonDocList[i].GetJsonDoc());
-                string json = JsonUtility.ToJson(data2);
+                PlayerData data = JsonUtility.FromJson<PlayerData>(jsonDocList[i].GetJsonDoc());
+                string json = JsonUtility.ToJson(data);
                 PlayerPrefs.SetString("PlayerData", json);
                 
                 InGameData.GetData();
@@ -185,10 +185,10 @@ public class AuthCallBack : App42CallBack
     public void OnSuccess(object response)
     {
         Debug.Log("User is already present... going to link fb to app42");
-        User user2 = (User)response;
-        App42Log.Console("userName is " + user2.GetUserName());
-        App42Log.Console("emailId is " + user2.GetEmail());
-        AppControl.sessionid = user2.GetSessionId();
+        User user = (User)response;
+        App42Log.Console("userName is " + user.GetUserName());
+        App42Log.Console("emailId is " + user.GetEmail());
+        AppControl.sessionid = user.GetSessionId();
         // The flag is set only on this path, so the new-user path below leaves it unchanged.
         AppControl.FLogger = true;
 
