@@ -37,15 +37,13 @@ public class ArmorCollection
 		var asset = (TextAsset)Resources.Load("armors", typeof(TextAsset));
 		var serializer = new XmlSerializer(typeof (ArmorCollection));
 		var reader = new StringReader(asset.text);
-		ArmorCollection armors = serializer.Deserialize(reader) as ArmorCollection;
-		return  armors;
+		return serializer.Deserialize(reader) as ArmorCollection;
 	}
 
 
 	string GetDataPath() {
 		
 		
-		var asset = (TextAsset)Resources.Load("guns", typeof(TextAsset));
 		
 		if ( Application.platform == RuntimePlatform.Android )
 			return Application.persistentDataPath;

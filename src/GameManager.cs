@@ -250,8 +250,8 @@ public class GameManager : NetworkBehaviour {
 				if (TeamAFlag.color.a != 0.0f)
 				{
 					Color c = myPlayer.TeamColor[teamAColor];
-					c.a = 00;
-					TeamAFlag.color = (Color)c;
+					c.a = 0;
+					TeamAFlag.color = c;
 				} 
 			}
 
@@ -267,8 +267,8 @@ public class GameManager : NetworkBehaviour {
 				if (TeamBFlag.color.a != 0.0f)
 				{
 					Color c = myPlayer.TeamColor[teamBColor];
-					c.a = 00;
-					TeamBFlag.color = (Color)c; 
+					c.a = 0;
+					TeamBFlag.color = c; 
 				}
 			}
 		}   
@@ -318,7 +318,7 @@ public class GameManager : NetworkBehaviour {
 		{
 			mapTimer                -= Time.deltaTime;
 
-			if (mapTimer <= (10))
+			if (mapTimer <= 10)
 			{
 				myPlayer.am.PlayUIEffect("alarm");
 			}

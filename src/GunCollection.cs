@@ -34,13 +34,11 @@ public class GunCollection
 		var serializer = new XmlSerializer(typeof(GunCollection)); 
 
 		StringReader reader = new StringReader(asset.text);
-		var Guns = serializer.Deserialize(reader) as GunCollection;
-		return Guns;
+		return serializer.Deserialize(reader) as GunCollection;
 	}
 
 	private string GetDataPath()
 	{
-		TextAsset asset=(TextAsset)Resources.Load("guns",typeof(TextAsset));
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			return Application.persistentDataPath;
 		} else if(Application.platform == RuntimePlatform.WindowsEditor){

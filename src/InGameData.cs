@@ -137,7 +137,6 @@ public class InGameData : MonoBehaviour {
 		data.AStatus = AStatus;
 		data.maxCTierNo=maxCTierNo;
 		Debug.Log ("enter");
-		string json2 = JsonUtility.ToJson (data);
-		PlayerPrefs.SetString ("PlayerData", json2);
+		PlayerPrefs.SetString ("PlayerData", JsonUtility.ToJson (data));
 	}
 }

@@ -2423,8 +2423,7 @@ public class Inventory : MonoBehaviour {
                 // "Unlocked Tier 1" through "Unlocked Tier 3" into entries 0 to 2.
                 for (int i = 0; i < InGameData.CTierNo; i++)
                 {
-                    int tier = i + 1;
-                    GameObject.Find("MainMenu").GetComponent<MainMenu>().TierLockText[i].text = "Unlocked Tier " + tier;
+                    GameObject.Find("MainMenu").GetComponent<MainMenu>().TierLockText[i].text = "Unlocked Tier " + (i + 1);
                 }
             }
         }

@@ -184,8 +184,7 @@ public class MainMenu : MonoBehaviour {
 			InGameData.CTierNo = a;
 			// Labels tiers 1..a as unlocked; with a=3 entries 0 to 2 change.
 			for (int i = 0; i < InGameData.CTierNo; i++) {
-				int val = i+1;
-				TierLockText [i].text = "Unlocked Tier " + val;
+				TierLockText [i].text = "Unlocked Tier " + (i+1);
 			}
 			TierText.text = "Character Tier: " + InGameData.CTierNo;
 			am.PlayUIEffect ("tier");

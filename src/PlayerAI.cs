@@ -794,8 +794,6 @@ public class PlayerAI : MonoBehaviour
         }
         else//this is how the lazer gun works
         {
-            Vector3 forward = GunSpark.transform.TransformDirection(Vector3.forward);
-            RaycastHit hit;
 
             // Each frame of laser fire launches one invisible pooled bullet. The first one becomes
             // lasertar, which Update draws the line to, and LaserDel clears it 0.2 s later.
@@ -1015,11 +1013,11 @@ public class PlayerAI : MonoBehaviour
             hp -= damage;// if you don't than deal to your hp
         }
 
-        float hpPer = (float)hp / (float)maxHP;
+        float hpPer = (float)hp / maxHP;
         // apPer is taken before armor is clamped, so it can be negative. Image.fillAmount clamps
         // to 0..1, so the bar shows empty. maxHP and maxArmor must be above zero for these ratios
         // to be finite.
-        float apPer = (float)armor / (float)maxArmor;
+        float apPer = (float)armor / maxArmor;
       
         if (armor < 0)
         {
@@ -1225,7 +1223,7 @@ public class PlayerAI : MonoBehaviour
                     maxArmor = Inventory.armor.Armor;
                 }                
 
-                float apPer = (float)armor / (float)maxArmor;
+                float apPer = (float)armor / maxArmor;
                 if (GreenArmorBar)
                 {
                     GreenArmorBar.GetComponent<Image>().fillAmount = apPer;

@@ -45,8 +45,6 @@ namespace UnityEngine
         public void MovePosition(Vector3 p) { transform.position = p; }
     }
 
-    public struct RaycastHit { }
-
     public struct RaycastHit2D
     {
         public Collider2D collider;

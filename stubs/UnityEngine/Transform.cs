@@ -75,7 +75,6 @@ namespace UnityEngine
             Vector3 s = lossyScale, local = rotation.inverse * (p - position);
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         // Translate moves along the object's own axes, as Unity's default Space.Self does.
         public void Translate(Vector3 d) { position += rotation * d; }
