@@ -44,7 +44,6 @@ public class ArmorCollection
 	string GetDataPath() {
 		
 		
-		
 		if ( Application.platform == RuntimePlatform.Android )
 			return Application.persistentDataPath;
 		
